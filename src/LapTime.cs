@@ -41,11 +41,24 @@ public class LapTime : MonoBehaviour
 	}
 	
 	
+	public void  Update (){
+		if (startTimer == null)
+			return;
+		roundedTimer = Mathf.RoundToInt(Time.time - (float)startTimer);
+		displaySeconds = roundedTimer % 60;
+		displayMinutes = roundedTimer / 60;
+	}
+	
+	
 	public void  OnTriggerEnter ( Collider car  ){
 		LastMinutes = displayMinutes;
 		LastSeconds = displaySeconds;
 		
 		// Total lap seconds, so 1 minute 15 seconds gives 75.
 		Lastlap = LastMinutes * 60 + LastSeconds;
+		
+		// A timed lap that is the first or the fastest becomes the best time.
+		if (startTimer != null && (PlayerCar_Script.besttime == 0 || (int)Lastlap < PlayerCar_Script.besttime))
+			PlayerCar_Script.besttime = (int)Lastlap;
 	}
 }
