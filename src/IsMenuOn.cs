@@ -40,7 +40,7 @@ public class IsMenuOn : MonoBehaviour
 			script.enabled = true;
 			
 			
-			GameObject.Find("Hummer").SendMessage("PlayMusic");
+			GameObject.Find("Hummer").SendMessage("MusicMenu");
 		}
 		
 		//when u hit the pause button
