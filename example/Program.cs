@@ -144,10 +144,8 @@ public static class Program
 				pressed = null;
 				break;
 			case "exit":
-				GameObject.Find(word[1])?.SendMessage("OnTriggerExit", hummer.GetComponent("Collider"));
-				break;
 			case "enter":
-				GameObject.Find(word[1])?.SendMessage("OnTriggerEnter", hummer.GetComponent("Collider"));
+				GameObject.Find(word[1])?.SendMessage(word[0] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", hummer.GetComponent("Collider"));
 				break;
 			case "wait":
 				Time.deltaTime = Number(1);
