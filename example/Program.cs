@@ -103,8 +103,7 @@ public static class Program
 	// A GUI element at (x, y, width, height) in pixels, with the script T beside it.
 	static T Button<T>(string name, GameObject parent, float x, float y, float width, float height) where T : Component, new()
 	{
-		GameObject g = new GameObject(name);
-		g.transform.parent = parent.transform;
+		GameObject g = Child(name, parent);
 		GUITexture t = g.AddComponent<GUITexture>();
 		t.texture = new Texture2D { name = name };
 		t.pixelInset = new Rect(x, y, width, height);
@@ -114,11 +113,13 @@ public static class Program
 
 	static Texture2D[] Textures(string name) => new[] { new Texture2D { name = name }, new Texture2D { name = name + " pressed" } };
 
-	static GUIText Text(string name, GameObject parent)
+	static GUIText Text(string name, GameObject parent) => Child(name, parent).AddComponent<GUIText>();
+
+	static GameObject Child(string name, GameObject parent)
 	{
 		GameObject g = new GameObject(name);
 		g.transform.parent = parent.transform;
-		return g.AddComponent<GUIText>();
+		return g;
 	}
 
 	// One input line makes one frame: the input, the physics' triggers, then Update on every live script.
