@@ -15,9 +15,9 @@ public class More : MonoBehaviour
 	public void  Update (){
 		if (Input.touchCount > 0)
 		{
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
-				if (ua.phase == TouchPhase.Began && more.HitTest(ua.position))
+				if (touch.phase == TouchPhase.Began && more.HitTest(touch.position))
 				{
 					// more_tex needs at least two entries: 0 is the normal texture and 1 the
 					// pressed one.
@@ -28,7 +28,7 @@ public class More : MonoBehaviour
 				}
 				
 				// Any touch that ends restores the normal texture, even one that began elsewhere.
-				if(ua.phase == TouchPhase.Ended)
+				if(touch.phase == TouchPhase.Ended)
 				{
 					more.texture = more_tex[0];
 				}

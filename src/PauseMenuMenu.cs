@@ -23,9 +23,9 @@ public class PauseMenuMenu : MonoBehaviour {
 	{
 		if (Input.touchCount > 0)
 		{
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
-				if (ua.phase == TouchPhase.Began && menu.HitTest(ua.position))
+				if (touch.phase == TouchPhase.Began && menu.HitTest(touch.position))
 				{
 					menu.texture = menu_tex[1];
 					// Set before loading level 0 so that IsMenuOn.Start there takes its pause
@@ -36,7 +36,7 @@ public class PauseMenuMenu : MonoBehaviour {
 					Application.LoadLevel(0);
 				}
 				
-				if(ua.phase == TouchPhase.Ended)
+				if(touch.phase == TouchPhase.Ended)
 				{
 					menu.texture = menu_tex[0];
 				}

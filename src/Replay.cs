@@ -12,9 +12,9 @@ public class Replay : MonoBehaviour {
 	{
 		if (Input.touchCount > 0)
 		{
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
-				if (ua.phase == TouchPhase.Began && guiTexture.HitTest(ua.position))
+				if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
 				{
 					is_restart = true;
 					Application.LoadLevel(0);
