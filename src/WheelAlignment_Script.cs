@@ -9,7 +9,6 @@ public class WheelAlignment_Script : MonoBehaviour {
 	public virtual void Update()
 	{
 		RaycastHit hit;
-		hit = new RaycastHit();
 		Vector3 tempPos = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
 		// The ray from the collider centre reaches suspension travel plus radius. A hit puts the
 		// model one radius above the ground; a miss hangs it at full travel.
@@ -25,8 +24,7 @@ public class WheelAlignment_Script : MonoBehaviour {
 		// rpm times 6 turns revolutions per minute into degrees per second (360 / 60).
 		RotationValue += CorrespondingCollider.rpm*6*Time.deltaTime;
 		
-		WheelHit whiteellhit;
-		whiteellhit = new WheelHit();
-		CorrespondingCollider.GetGroundHit(out whiteellhit);
+		WheelHit wheelHit;
+		CorrespondingCollider.GetGroundHit(out wheelHit);
 	}
 }

@@ -8,19 +8,14 @@ public class WheelDust : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		RaycastHit hit;
-		hit = new RaycastHit();
-		Vector3 tempPos = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
-		
-		WheelHit whiteellhit;
-		whiteellhit = new WheelHit();
-		CorrespondingCollider.GetGroundHit(out whiteellhit);
+		WheelHit wheelHit;
+		CorrespondingCollider.GetGroundHit(out wheelHit);
 		
 		// A new dust object spawns every frame that slip exceeds 0.15. It is skipped when
 		// SlipPrefab is unset.
-		if(Mathf.Abs(whiteellhit.sidewaysSlip) > 0.15f  && SlipPrefab)
+		if(Mathf.Abs(wheelHit.sidewaysSlip) > 0.15f  && SlipPrefab)
 		{
-			Instantiate (SlipPrefab, whiteellhit.point, Quaternion.identity);
+			Instantiate (SlipPrefab, wheelHit.point, Quaternion.identity);
 		}
 		
 	}
