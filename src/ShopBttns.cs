@@ -23,7 +23,7 @@ public class ShopBttns : MonoBehaviour{
 	public GUIText costText;
 	public float[] costValue1;
 	
-	bool flag = true;
+	bool firstStart = true;
 	int engValue;
 	int susValue;
 	int tyrValue;
@@ -31,9 +31,9 @@ public class ShopBttns : MonoBehaviour{
 	
 	// Use this for Object initialization
 	 public virtual void Start() {
-		// flag limits loading and bar sizing to the first Start, so a repeated call only refreshes
+		// firstStart limits loading and bar sizing to the first Start, so a repeated call only refreshes
 		// the cost text.
-		if(flag){
+		if(firstStart){
 			engValue = PlayerPrefs.GetInt("EngValue");
 	    	susValue = PlayerPrefs.GetInt("SusValue");
 			tyrValue = PlayerPrefs.GetInt("TyrValue");
@@ -48,34 +48,34 @@ public class ShopBttns : MonoBehaviour{
 			
 			// On a 1000-pixel screen, level 1 gives 100 - 320 = -220 and level 5 gives 100. Each
 			// level adds 0.08 of the width, the same step OnActionUp adds.
-			float wid = (float) 100 + Screen.width*((float) 0.32 - ((float)0.08 * (engValue -1)))*(float)-1;
+			float wid = 100 + Screen.width*(0.32f - (0.08f * (engValue -1)))*-1;
 			Rect inset = engBar.pixelInset;
 			inset.width = wid;
 			engBar.pixelInset = inset;
 			
-			wid = (float)150 + Screen.width*((float) 0.29 - ((float)0.033 * (susValue -1)))*(float)-1;
+			wid = 150 + Screen.width*(0.29f - (0.033f * (susValue -1)))*-1;
 			inset = susBar.pixelInset;
 			inset.width = wid;
 			susBar.pixelInset = inset;
 			
-			wid = (float)100 + Screen.width*((float) 0.34 - ((float)0.084 * (tyrValue -1)))*(float)-1;
+			wid = 100 + Screen.width*(0.34f - (0.084f * (tyrValue -1)))*-1;
 			inset = TyrBar.pixelInset;
 			inset.width = wid;
 			TyrBar.pixelInset = inset;
 			
-			wid = (float) 50 + Screen.width*((float) 0.34 - ((float)0.084 * (feulValue -1)))*(float)-1;
+			wid = 50 + Screen.width*(0.34f - (0.084f * (feulValue -1)))*-1;
 			inset = FeulBar.pixelInset;
 			inset.width = wid;
 			FeulBar.pixelInset = inset;
 			
 			
 			print("FeulBar.pixelInset.width: "+FeulBar.pixelInset.width);
-			flag = false;
+			firstStart = false;
 		}
-		showCast();
+		showCost();
 	}
 	
-	public  virtual void showCast(){
+	public  virtual void showCost(){
 		if(BtnType == shopBtn.Engine){
 			// costValue1 needs an entry for the top level too (5, or 10 for suspension), because a
 			// maxed level still indexes it.
@@ -129,7 +129,7 @@ public class ShopBttns : MonoBehaviour{
 			if(engValue<5){
 				totalCoins = PlayerPrefs.GetFloat("TotalCoins");
 				// Buying needs coins strictly above cost, so an exact balance buys nothing. cost
-				// is whatever showCast last set for this button type.
+				// is whatever showCost last set for this button type.
 				if(totalCoins>cost){
 					float wid = engBar.pixelInset.width + Screen.width * 0.08f;
 					Rect inset = engBar.pixelInset;
@@ -141,12 +141,12 @@ public class ShopBttns : MonoBehaviour{
 					
 					engValue++;
 					
-					// Coins and level are saved on each purchase. showCast then prices the next
+					// Coins and level are saved on each purchase. showCost then prices the next
 					// level.
 					PlayerPrefs.SetFloat("TotalCoins",totalCoins);
 					PlayerPrefs.SetInt("EngValue",engValue);
 					
-					showCast();
+					showCost();
 					
 				}
 			}
@@ -169,7 +169,7 @@ public class ShopBttns : MonoBehaviour{
 					PlayerPrefs.SetFloat("TotalCoins",totalCoins);
 					PlayerPrefs.SetInt("SusValue",susValue);
 					
-					showCast();
+					showCost();
 				}
 			}
 		}
@@ -191,7 +191,7 @@ public class ShopBttns : MonoBehaviour{
 					PlayerPrefs.SetFloat("TotalCoins",totalCoins);
 					PlayerPrefs.SetInt("TyrValue",tyrValue);
 					
-					showCast();
+					showCost();
 				}
 			}
 		}
@@ -213,7 +213,7 @@ public class ShopBttns : MonoBehaviour{
 					PlayerPrefs.SetFloat("TotalCoins",totalCoins);
 					PlayerPrefs.SetInt("FeulValue",feulValue);
 					
-					showCast();
+					showCost();
 				}
 			}
 		}
