@@ -29,7 +29,7 @@ public class LapTime : MonoBehaviour
 
     private    int BestSeconds;
 
-    private   object Lastlap;
+    private   int Lastlap;
      
 
 
@@ -58,7 +58,7 @@ public class LapTime : MonoBehaviour
 		Lastlap = LastMinutes * 60 + LastSeconds;
 		
 		// A timed lap that is the first or the fastest becomes the best time.
-		if (startTimer != null && (PlayerCar_Script.besttime == 0 || (int)Lastlap < PlayerCar_Script.besttime))
-			PlayerCar_Script.besttime = (int)Lastlap;
+		if (startTimer != null && (PlayerCar_Script.besttime == 0 || Lastlap < PlayerCar_Script.besttime))
+			PlayerCar_Script.besttime = Lastlap;
 	}
 }
