@@ -15,7 +15,7 @@ public class PauseMenuMenu : MonoBehaviour {
 	public void Start () {
 		// A stored 0 means sound is on. GetInt returns 0 when the key is missing, so sound starts
 		// on.
-		Sound.is_Sound_On = (PlayerPrefs.GetInt ("sound")==0)?true:false;	
+		Sound.is_Sound_On = PlayerPrefs.GetInt ("sound")==0;	
 	}
 	
 	
